@@ -1,0 +1,9 @@
+namespace PlayFab.UUnit
+{
+    public enum UUnitFinishState
+    {
+        PASSED,
+        FAILED,
+        SKIPPED
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class WatchVideoPop : MonoBehaviour {
+
+	public static WatchVideoPop Instance;
+
+	void Awake () {
+		Instance = this;
+	}
+
+	public void CloseMe () {
+		gameObject.SetActive (false);
+	}
+}
