@@ -49,8 +49,8 @@ public static class Scenes {
 		GirlGameConfigs configs = services.AddComponent<GirlGameConfigs> ();
 		configs.skus = new[] { "noads", "lives10", "lives25", "livesunlimited" }.Select (s => "com.example.duckhunt." + s).ToArray ();
 		configs.LeaderBoardID = "com.example.duckhunt.bestscore";
-		configs.achievementIDs = new[] { "score10", "score50", "score100" }.Select (s => "com.example.duckhunt." + s).ToArray ();
-		configs.achievementScores = new[] { 10, 50, 100 };
+		configs.achievementIDs = new[] { "score1", "score25", "score100" }.Select (s => "com.example.duckhunt." + s).ToArray ();
+		configs.achievementScores = new[] { 1, 25, 100 };
 	}
 
 	// Scene 1: the game.
