@@ -25,7 +25,7 @@ namespace UnityEngine {
 	// time, then sends endEvent to the object's scripts.
 	public class Animator : Behaviour {
 		public string endEvent;
-		public float clipLength = 0.3f;
+		const float clipLength = 0.3f;
 		internal float clipTime = -1;
 
 		public void SetBool (string name, bool value) {

@@ -31,7 +31,7 @@ namespace UnityEngine {
 
 	public struct RaycastHit2D {
 		public Transform transform;
-		public float distance;
+		internal float distance;
 	}
 
 	public static class Physics2D {

@@ -129,9 +129,7 @@ public class JobTests : Play {
 	public void GameOverSavesTheBestAndItsScreenSendsItAndShowsThePopup () {
 		Round ();
 		Tap (Spawn<BirdFly> (game.prefab, 3, 1));
-		Miss ();
-		Miss ();
-		Miss ();
+		LoseAllLives ();
 		Assert.True (UI ("GameOver").activeSelf && UI ("GameOver").transform.Find ("SaveMeImg").gameObject.activeSelf);
 		Assert.Equal ((1, game.GameOverRR), (PlayerPrefs.GetInt ("highscore"), game.BgMusic.clip));
 		Run ("click GameOver GameOverScreen");
@@ -147,9 +145,7 @@ public class JobTests : Play {
 	public void SaveMeResumesTheRoundWithItsScoreOnlyForAWatchedVideo () {
 		Round ();
 		Tap (Spawn<BirdFly> (game.prefab, 3, 1));
-		Miss ();
-		Miss ();
-		Miss ();
+		LoseAllLives ();
 		Run ("click Camera SaveMeVideo", "wait 0.5");
 		Assert.Equal ((GameState.Playing, "1", false), (game.gamestate, Text ("Score"), UI ("GameOver").activeSelf));
 		Run ("click Services VideoWatchedCallBacks false");
@@ -160,9 +156,7 @@ public class JobTests : Play {
 	public void RestartStartsANewRoundAndHomeReloadsTheGameKeepingTheServices () {
 		Round ();
 		Tap (Spawn<BirdFly> (game.prefab, 3, 1));
-		Miss ();
-		Miss ();
-		Miss ();
+		LoseAllLives ();
 		Run ("click GameOver Restart", "wait 0.4");
 		Assert.Equal ((GameState.Playing, "0", false), (game.gamestate, Text ("Score"), UI ("GameOver").activeSelf));
 		GirlGameConfigs services = GirlGameConfigs.mee;
@@ -217,9 +211,7 @@ public class JobTests : Play {
 	public void LeaderboardAndAchievementsShowWhatWasSent () {
 		Begin (("Tut", 4), ("highscore", 30));
 		Run ("click MainMenu pointerDown", "wait 0.4");
-		Miss ();
-		Miss ();
-		Miss ();
+		LoseAllLives ();
 		Run ("click GameOver GameOverScreen", "click Camera LeaderBoardBtn", "click Camera AchievementsBtn");
 		Assert.Contains ("leaderboard com.example.duckhunt.bestscore: best 30", log.ToString ());
 		Assert.Contains ("achievements: com.example.duckhunt.score1, com.example.duckhunt.score25\n", log.ToString ());

@@ -61,6 +61,13 @@ public abstract class Play {
 		Run ("tap 20 700");
 	}
 
+	// Three misses: game over from the three lives a round starts with.
+	protected static void LoseAllLives () {
+		Miss ();
+		Miss ();
+		Miss ();
+	}
+
 	protected static GameObject UI (string name) {
 		return GameObject.Find ("Canvas_Global").transform.Find (name).gameObject;
 	}

@@ -72,9 +72,7 @@ public class RuleTests : Play {
 		Begin (("Tut", 4), ("highscore", 2));
 		Run ("click MainMenu pointerDown", "wait 0.4");
 		Tap (Spawn<BirdFly> (game.prefab, 3, 1));
-		Miss ();
-		Miss ();
-		Miss ();
+		LoseAllLives ();
 		Run ("click GameOver GameOverScreen");
 		Assert.Equal ((2, false), (PlayerPrefs.GetInt ("highscore"), game.HighScoreBool));
 		Assert.False (UI ("GameOver").GetComponent<AnimationManager> ().HighScorePopUp.activeSelf);
