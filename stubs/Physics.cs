@@ -38,7 +38,7 @@ namespace UnityEngine {
 		static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)> ();
 
 		static List<BoxCollider2D> colliders () {
-			return Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).OfType<BoxCollider2D> ().Where (c => c.enabled && !c.destroyed).ToList ();
+			return Object.FindObjectsOfType<BoxCollider2D> ().Where (c => c.enabled).ToList ();
 		}
 
 		// The colliders that the segment from origin, distance long, touches; nearest first.
@@ -67,7 +67,7 @@ namespace UnityEngine {
 
 		// One physics step: bodies move, and colliders that start to overlap get OnTriggerEnter2D.
 		internal static void Step () {
-			foreach (Rigidbody body in Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).OfType<Rigidbody> ().ToList ()) {
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody> ()) {
 				body.velocity += new Vector3 (0, -9.81f) * Time.deltaTime;
 				body.transform.position += body.velocity * Time.deltaTime;
 			}

@@ -20,7 +20,7 @@ namespace UnityEngine {
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 		public static implicit operator bool (Object o) { return o != null; }
 
-		// The active ones, for the host.
+		// The active ones.
 		public static T[] FindObjectsOfType<T> () where T : Component {
 			return Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<T> ()).ToArray ();
 		}
@@ -290,7 +290,7 @@ namespace UnityEngine {
 				if (routines.Contains (r) && frame > r.frame && time >= r.at - 1e-4)
 					Step (r);
 			Physics2D.Step ();
-			foreach (Animator a in objects.SelectMany (o => o.components).OfType<Animator> ().Where (Live).ToList ())
+			foreach (Animator a in Object.FindObjectsOfType<Animator> ().Where (a => a.enabled))
 				a.Tick ();
 			Input.down = Input.up = false;
 			Input.key = null;
