@@ -94,7 +94,7 @@ public class BirdFly : MonoBehaviour {
 
 	private void ArrowStick(GameObject col) {
 		arrow = col.transform.parent.gameObject;
-		arrow.transform.Translate(arrow.transform.right * 0.8f);
+		arrow.transform.Translate(Vector3.right * 0.8f);
 		Destroy(col.GetComponent<Rigidbody2D>());
 		Destroy(col.GetComponentInParent<Rigidbody>());
 		Destroy(GetComponent<BoxCollider2D>());
@@ -106,7 +106,7 @@ public class BirdFly : MonoBehaviour {
 			gameObject.SetActive(false);
 		}
 
-		if(other.tag == "arrow") {
+		if(other.tag == "arrow" && !died) {
 			GameManager.instance.Score++;
 			ArrowStick(other.gameObject);
 			Die ();

@@ -226,7 +226,8 @@ public class GameManager : MonoBehaviour {
 		}
 		ReplayBool = false;
 
-		StartCoroutine (TimeTick ());
+		StopCoroutine ("TimeTick");
+		StartCoroutine ("TimeTick");
 		gameMode = GameMode.Easy;
 		gameTimer = 0;
 		gamestate = GameState.Playing;
@@ -297,14 +298,16 @@ public class GameManager : MonoBehaviour {
 		} else {
 			yield return new WaitForSeconds (4f);
 		}
-		gamestate = GameState.Playing;
+		if (gamestate == GameState.Freeze) {
+			gamestate = GameState.Playing;
+		}
 	}
 
 	public void misFire(){
 		if (PlayerPrefs.GetInt ("Tut") == 4 && TutorialInfoPanel.activeSelf == false) {      //Tutorial condition for this usage method
 			MissedShotSound();
-			StopCoroutine(CameraShake());
-			StartCoroutine(CameraShake());
+			StopCoroutine("CameraShake");
+			StartCoroutine("CameraShake");
 			if (PlayerPrefs.GetInt("Lives") < 5000)
 			{
 				bulletCount--;

@@ -130,7 +130,7 @@ public class bowAndarrow : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         while (transform.eulerAngles.z != initialRotation.z)
         {
-            transform.eulerAngles = Vector3.MoveTowards(transform.eulerAngles, initialRotation, (Time.deltaTime));
+            transform.eulerAngles = Vector3.MoveTowards(transform.eulerAngles, initialRotation, (Time.deltaTime * 360f));
             yield return null;
         }
         canFire = true;

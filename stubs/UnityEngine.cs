@@ -136,13 +136,23 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
 
-		public void StartCoroutine (IEnumerator routine) {
-			var r = new Engine.Routine { owner = this, body = routine };
+		public void StartCoroutine (IEnumerator routine) { StartCoroutine (routine, null); }
+
+		// Started by its method's name: only such a start can be stopped by name.
+		public void StartCoroutine (string method) {
+			MethodInfo m = GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			StartCoroutine ((IEnumerator) m.Invoke (this, null), method);
+		}
+
+		void StartCoroutine (IEnumerator routine, string name) {
+			var r = new Engine.Routine { owner = this, body = routine, name = name };
 			Engine.routines.Add (r);
 			Engine.Step (r);
 		}
 
 		public void StopCoroutine (IEnumerator routine) { Engine.routines.RemoveAll (r => r.body == routine); }
+
+		public void StopCoroutine (string method) { Engine.routines.RemoveAll (r => r.owner == this && r.name == method); }
 
 		public void Invoke (string method, float time) {
 			Engine.routines.Add (new Engine.Routine { owner = this, method = method, at = Engine.time + time, frame = Engine.frame });
@@ -264,7 +274,7 @@ namespace UnityEngine {
 		internal class Routine {
 			public MonoBehaviour owner;
 			public IEnumerator body;
-			public string method;
+			public string method, name;
 			public double at;
 			public int frame;
 		}

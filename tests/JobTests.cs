@@ -98,6 +98,8 @@ public class JobTests : Play {
 		Assert.Null (arrow.GetComponent<Rigidbody> ());
 		Run ("drag 150 250 150 -50", "wait 1");
 		Assert.Equal ("2", game.LivesCount.text);
+		Run ("drag 150 250 -150 250");
+		Assert.Contains (Object.FindObjectsOfType<Arrow> (), a => a.GetComponent<Rigidbody> () != null);
 	}
 
 	[Fact]
@@ -119,6 +121,8 @@ public class JobTests : Play {
 		Run ("wait 3");
 		Assert.Equal ("01:57", Text ("Limit"));
 		Run ("tap 1220 660", "wait 2", "click Pause CloseMenu", "wait 0.4");
+		Assert.Equal ("01:57", Text ("Limit"));
+		Run ("tap 1220 660", "click Pause Restart", "wait 3.4");
 		Assert.Equal ("01:57", Text ("Limit"));
 		game.limit = 1;
 		Run ("wait 1");

@@ -16,8 +16,9 @@ public class ReportTests {
 		report.TestComplete ("b", UUnitFinishState.SKIPPED, 1, null, null);
 		Assert.True (report.AllTestsPassed ());
 		report.TestStarted ();
-		report.TestComplete ("c", UUnitFinishState.FAILED, 1, "boom", null);
+		report.TestComplete ("c", UUnitFinishState.FAILED, 1, "boom", "at c");
 		Assert.Equal ((3, 1, 1, 1, 3), (report.InternalReport.tests, report.InternalReport.passed, report.InternalReport.failures, report.InternalReport.skipped, report.InternalReport.testResults.Count));
 		Assert.False (report.AllTestsPassed ());
+		Assert.Equal ("at c", report.InternalReport.testResults [2].stacktrace);
 	}
 }

@@ -57,6 +57,15 @@ public class RuleTests : Play {
 	}
 
 	[Fact]
+	public void TheLastLifeLostDuringAFreezeEndsTheGame () {
+		Round (lives: 1);
+		Tap (PowerUp (PowerupType.freeze, -1, -1.2f));
+		Miss ();
+		Run ("wait 2.5");
+		Assert.Equal (GameState.GameOver, game.gamestate);
+	}
+
+	[Fact]
 	public void ACloneShotSplitsTheArrow () {
 		Round (bow: 1);
 		PowerUp (PowerupType.Clone, -1, -1.2f);

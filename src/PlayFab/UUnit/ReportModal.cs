@@ -29,6 +29,7 @@ namespace PlayFab.UUnit
                 finishState = finishState,
                 name = testName,
                 time = System.TimeSpan.FromMilliseconds(stopwatchMs),
+                stacktrace = stacktrace,
             };
             // The list is created on the first completed test, so it stays null if no test ever
             // completes.
