@@ -9,7 +9,7 @@ public class Arrow : MonoBehaviour {
 			var velocity = GetComponent<Rigidbody> ().velocity;
 			// Points the arrow along its velocity in the XY plane. For example, velocity (1, 1)
 			// gives 45°.
-			float angle = Mathf.Atan2(velocity.y, velocity.x) * Mathf.Rad2Deg;;
+			float angle = Mathf.Atan2(velocity.y, velocity.x) * Mathf.Rad2Deg;
 			transform.eulerAngles = new Vector3 (0, 0, angle);
 
 		}
@@ -22,13 +22,13 @@ public class Arrow : MonoBehaviour {
 	/// </summary>
 	public void Clone(){
 
-		GameObject myArrow = Instantiate (gameObject, transform.position, transform.rotation)as GameObject;
+		GameObject myArrow = Instantiate (gameObject, transform.position, transform.rotation);
 		myArrow.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity +  transform.up*5;
 
 		// Copies are flagged ai so their misses do not count.
 		myArrow.transform.GetChild (0).GetComponent<ArrowTip> ().ai = true;
 
-		myArrow = Instantiate (gameObject, transform.position, transform.rotation)as GameObject;
+		myArrow = Instantiate (gameObject, transform.position, transform.rotation);
 		myArrow.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity +  transform.up* -5;
 
 		myArrow.transform.GetChild (0).GetComponent<ArrowTip> ().ai = true;

@@ -6,7 +6,7 @@ public class CameraManager : MonoBehaviour {
 
     void Awake()
     {
-        float aspect = (float) Screen.width / (float)Screen.height;
+        float aspect = (float) Screen.width / Screen.height;
         Camera.main.orthographicSize = horizontalResolution/aspect/2/100;
     }
 }

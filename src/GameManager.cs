@@ -386,7 +386,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	private void GenaratePowerUp(){
-		GameObject powerup = Instantiate(powerupObj) as GameObject;
+		GameObject powerup = Instantiate(powerupObj);
 		int powerNumber = 0;
 		if (tapMode) {
 			powerup.transform.position = GetRandomPosintion ();

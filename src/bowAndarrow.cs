@@ -80,7 +80,7 @@ public class bowAndarrow : MonoBehaviour
     {
         if(Input.GetMouseButtonDown(0))
         {
-            Vector2 ray = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 ray = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             RaycastHit2D[] hit = Physics2D.RaycastAll(ray, ray, 0.5f);
             if (hit.Length > 0)
             {
@@ -98,7 +98,7 @@ public class bowAndarrow : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            Vector2 ray = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 ray = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             RaycastHit2D[] hit = Physics2D.RaycastAll(ray, ray, 0.5f);
             if (hit.Length > 0)
             {
