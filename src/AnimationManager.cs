@@ -211,15 +211,15 @@ public class AnimationManager : MonoBehaviour {
 		GameManager.instance.BtnSound ();
         Debug.Log("SHARE BUTTON");
         AndroidJavaClass intentclass = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject intentbject = new AndroidJavaObject("android.content.Intent");
-        intentbject.Call<AndroidJavaObject>("setAction", intentclass.GetStatic<string>("ACTION_SEND"));
-        intentbject.Call<AndroidJavaObject>("setType", "text/plain");
-        intentbject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_SUBJECT"), subject);
-        intentbject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_TEXT"), body);
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+        intentObject.Call<AndroidJavaObject>("setAction", intentclass.GetStatic<string>("ACTION_SEND"));
+        intentObject.Call<AndroidJavaObject>("setType", "text/plain");
+        intentObject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+        intentObject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_TEXT"), body);
 
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("startActivity", intentbject);
+        currentActivity.Call("startActivity", intentObject);
     }
 
     public void FBShareBtn()
@@ -227,17 +227,17 @@ public class AnimationManager : MonoBehaviour {
 		GameManager.instance.BtnSound ();
         Debug.Log("FB_SHARE BUTTON");
         AndroidJavaClass intentclass = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject intentbject = new AndroidJavaObject("android.content.Intent");
-        intentbject.Call<AndroidJavaObject>("setAction", intentclass.GetStatic<string>("ACTION_SEND"));
-        intentbject.Call<AndroidJavaObject>("setType", "text/plain");
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+        intentObject.Call<AndroidJavaObject>("setAction", intentclass.GetStatic<string>("ACTION_SEND"));
+        intentObject.Call<AndroidJavaObject>("setType", "text/plain");
         // Restricts the intent to that one app package.
-        intentbject.Call<AndroidJavaObject>("setPackage", "com.facebook.katana");
-        intentbject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_SUBJECT"), subject);
-        intentbject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_TEXT"), body);
+        intentObject.Call<AndroidJavaObject>("setPackage", "com.facebook.katana");
+        intentObject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+        intentObject.Call<AndroidJavaObject>("putExtra", intentclass.GetStatic<string>("EXTRA_TEXT"), body);
 
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("startActivity", intentbject);
+        currentActivity.Call("startActivity", intentObject);
 
 	}
 	public void CloseHighScorePopUp()
