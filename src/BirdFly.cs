@@ -87,8 +87,7 @@ public class BirdFly : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt("Tut") == 2) {
 			PlayerPrefs.SetInt ("Tut", 3);
-			int TutValue = PlayerPrefs.GetInt ("Tut");
-			GameManager.instance.TutorialMethod (TutValue);
+			GameManager.instance.TutorialMethod (PlayerPrefs.GetInt ("Tut"));
 		}
 	}
 

@@ -159,7 +159,6 @@ public class bowAndarrow : MonoBehaviour
             float angle = (Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg);
             transform.eulerAngles = new Vector3(0, 0, angle);
 
-            Vector3 mousePos = getMousePosition() + offSet;
             length = dir.magnitude / 3;
             length = Mathf.Clamp(length, 0, 1);
             stringPullout.localPosition = new Vector3(-(.44f + length), stringPullout.transform.localPosition.y, 2);
